@@ -97,6 +97,7 @@ internal sealed class _SmallBasicProgram
                     TextWindow.ForegroundColor = "green";
                     TextWindow.WriteLine("Aferin");
                     resim = kahraman;
+                    sagavurus();
                     Sound.Pause(anasarki);
                     Sound.Play(anasarki);
                     puan = puan + 1;
@@ -108,6 +109,7 @@ internal sealed class _SmallBasicProgram
                 TextWindow.WriteLine("Yanlış cevap tekrar dene");
                 TextWindow.ForegroundColor = "white";
                 resim = hedef;
+                solavurus();
                 Sound.Stop(anasarki);
                 Sound.PlayAndWait(yanlis);
                 Sound.Play(anasarki);
