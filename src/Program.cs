@@ -99,6 +99,7 @@ internal sealed class _SmallBasicProgram
                     resim = kahraman;
                     sagavurus();
                     Sound.Pause(anasarki);
+                    Sound.PlayAndWait(dogru);
                     Sound.Play(anasarki);
                     puan = puan + 1;
                     score_yaz();
