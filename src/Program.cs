@@ -45,20 +45,20 @@ internal sealed class _SmallBasicProgram
         GraphicsWindow.Width = 667;
         GraphicsWindow.Height = 500;
         GraphicsWindow.CanResize = "no";
-        arkaplan = ((Primitive)Program.Directory) + ((Primitive)"\\grafikler\\arkaplan.png");
-        kahraman = ((Primitive)Program.Directory) + ((Primitive)"\\grafikler\\kahraman.png");
-        hedef = ((Primitive)Program.Directory) + ((Primitive)"\\grafikler\\hedef.png");
-        anasarki = ((Primitive)Program.Directory) + ((Primitive)"\\muzikler\\muzik.mp3");
-        dogru = ((Primitive)Program.Directory) + ((Primitive)"\\muzikler\\dogru.wma");
-        kazandimsesi = ((Primitive)Program.Directory) + ((Primitive)"\\muzikler\\kazandim.mp3");
-        leveltamamlama = ((Primitive)Program.Directory) + ((Primitive)"\\muzikler\\yenisoru.mp3");
-        yanlis = ((Primitive)Program.Directory) + ((Primitive)"\\muzikler\\yanlis.wma");
-        hedefsesi = ((Primitive)Program.Directory) + ((Primitive)"\\muzikler\\kaybettim.mp3");
+        arkaplan = Program.Directory + "\\grafikler\\arkaplan.png";
+        kahraman = Program.Directory + "\\grafikler\\kahraman.png";
+        hedef = Program.Directory + "\\grafikler\\hedef.png";
+        anasarki = Program.Directory + "\\muzikler\\muzik.mp3";
+        dogru = Program.Directory + "\\muzikler\\dogru.wma";
+        kazandimsesi = Program.Directory + "\\muzikler\\kazandim.mp3";
+        leveltamamlama = Program.Directory + "\\muzikler\\yenisoru.mp3";
+        yanlis = Program.Directory + "\\muzikler\\yanlis.wma";
+        hedefsesi = Program.Directory + "\\muzikler\\kaybettim.mp3";
         resim = 0;
         puan = 0;
         soru = 0;
         ekranbasla();
-        Sound.Play((Primitive)anasarki);
+        Sound.Play(anasarki);
         TextWindow.ForegroundColor = "blue";
         TextWindow.WriteLine("Adınız nedir?");
         ad = TextWindow.Read();
@@ -175,25 +175,25 @@ internal sealed class _SmallBasicProgram
     {
         // The score is rewritten on line 2 after every answer, so the file always holds the latest
         // value; line 1 keeps the name written by score_oku.
-        File.WriteLine(((Primitive)Program.Directory) + ((Primitive)"\\puanlar\\") + ad + ((Primitive)".dat"), (Primitive)2, puan);
+        File.WriteLine(Program.Directory + "\\puanlar\\" + ad + ".dat", 2, puan);
     }
 
     internal static void score_oku()
     {
         // The file path is built from the typed name, so every distinct name maps to its own .dat
         // file under the puanlar folder.
-        oku = File.ReadLine(((Primitive)Program.Directory) + ((Primitive)"\\puanlar\\") + ad + ((Primitive)".dat"), (Primitive)1);
+        oku = File.ReadLine(Program.Directory + "\\puanlar\\" + ad + ".dat", 1);
         // A first line that reads back empty is taken to mean no saved file for this name, so a
         // new one is written with the name on line 1 and the current score (0 at this point) on
         // line 2.
         if (Primitive.ConvertToBoolean(oku != (Primitive)""))
         {
-            puan = File.ReadLine(((Primitive)Program.Directory) + ((Primitive)"\\puanlar\\") + ad + ((Primitive)".dat"), (Primitive)2);
+            puan = File.ReadLine(Program.Directory + "\\puanlar\\" + ad + ".dat", 2);
         }
         else
         {
-            File.WriteLine(((Primitive)Program.Directory) + ((Primitive)"\\puanlar\\") + ad + ((Primitive)".dat"), (Primitive)1, ad);
-            File.WriteLine(((Primitive)Program.Directory) + ((Primitive)"\\puanlar\\") + ad + ((Primitive)".dat"), (Primitive)2, puan);
+            File.WriteLine(Program.Directory + "\\puanlar\\" + ad + ".dat", 1, ad);
+            File.WriteLine(Program.Directory + "\\puanlar\\" + ad + ".dat", 2, puan);
         }
     }
 }
