@@ -69,8 +69,8 @@ internal sealed class _SmallBasicProgram
             // GetRandomNumber(5) yields 1..5, so x and y each fall in 5..9; with the product shown
             // as the dividend, the quotient is always the whole number x (e.g. x=6, y=7 prints
             // "42/7=").
-            x = ((Primitive)4) + (Math.GetRandomNumber(((Primitive)5)));
-            y = ((Primitive)4) + (Math.GetRandomNumber(((Primitive)5)));
+            x = 4 + Math.GetRandomNumber(5);
+            y = 4 + Math.GetRandomNumber(5);
             soru = soru + 1;
             // On the fifth question only, the music is restarted from the beginning.
             if (Primitive.ConvertToBoolean(soru == (Primitive)5))
@@ -142,13 +142,13 @@ internal sealed class _SmallBasicProgram
         {
             // The sine over x/427 rises from 0 to a peak of 200 pixels at x≈213 and returns to 0
             // at x=427, giving an arc between the two image positions.
-            GraphicsWindow.DrawImage(resim, resim2x, 359 - 123 - (Math.Sin(Math.Pi * resim2x / (Primitive)427) * (Primitive)200));
+            GraphicsWindow.DrawImage(resim, resim2x, 359 - 123 - Math.Sin(Math.Pi * resim2x / 427) * 200);
             resim2x = resim2x + 1;
         }
         resim2x = 667 - 240;
         while (Primitive.ConvertToBoolean(resim2x >= (Primitive)0))
         {
-            GraphicsWindow.DrawImage(resim, resim2x, 359 - 123 - (Math.Sin(Math.Pi * resim2x / (Primitive)427) * (Primitive)200));
+            GraphicsWindow.DrawImage(resim, resim2x, 359 - 123 - Math.Sin(Math.Pi * resim2x / 427) * 200);
             resim2x = resim2x - 1;
         }
     }
